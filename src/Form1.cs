@@ -643,8 +643,6 @@ namespace TORRERIX
                 FileName = localPath;
                 System.IO.FileInfo file = new System.IO.FileInfo(FileName);
 
-                // EPPlus will not create a package until a license context is set.
-                OfficeOpenXml.ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 using (ExcelPackage package = new ExcelPackage(file))
                 {
                     try
