@@ -24,6 +24,20 @@ namespace TORRERIX
             {
                 dataGridView.Rows.Add();
             }
+            // Mono 在 Linux 上从不触发 DataReceived，改由后台线程轮询串口并调用同一接收函数
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                new System.Threading.Thread(() =>
+                {
+                    while (!IsDisposed)
+                    {
+                        if (serialPort1.IsOpen && serialPort1.BytesToRead > 0)
+                            serialPort1_DataReceived(serialPort1, null);
+                        else
+                            System.Threading.Thread.Sleep(10);
+                    }
+                }) { IsBackground = true }.Start();
+            }
         }
 
         private void Form1_Load(object sender, EventArgs e)
