@@ -19,7 +19,7 @@ namespace TORRERIX.Tests
         public const string Link = "/dev/ttyUSB9";
         public readonly Form Form = new Form();
         public readonly List<string> Messages = new List<string>();
-        /// <summary>Typed into the save dialog; without it the dialog is cancelled.</summary>
+        /// <summary>Typed into the save dialog.</summary>
         public string SavePath;
         readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 };
         readonly HashSet<System.Windows.Forms.Form> answered = new HashSet<System.Windows.Forms.Form>();
@@ -50,14 +50,10 @@ namespace TORRERIX.Tests
                     }
                     dialog.BeginInvoke(new Action(() => dialog.DialogResult = DialogResult.No));
                 }
-                else if (SavePath != null)
+                else
                 {
                     All(dialog).OfType<ComboBox>().First(box => box.Text.StartsWith("export_")).Text = SavePath;
                     ((Button)dialog.AcceptButton).PerformClick();
-                }
-                else
-                {
-                    dialog.DialogResult = DialogResult.Cancel;
                 }
             }
         }
