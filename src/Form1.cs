@@ -12,6 +12,8 @@ namespace TORRERIX
     {
         private bool HavePort;
         private List<RecordData> records = new List<RecordData>();
+        // 已收到、还未处理的字节
+        private List<byte> received = new List<byte>();
         public int index = 0;
         private const int WM_DEVICECHANGE = 0x0219; // 设备改变
         private const int DBT_DEVICEARRIVAL = 0x8000; // 插入设备
@@ -127,6 +129,7 @@ namespace TORRERIX
                 {
                     // The port must be open before the handshake frame can be written; the button
                     // text changes only when the device replies.
+                    received.Clear();
                     serialPort1.Open();
                     //打开串口
                     byte cc = CRC8Checker.getCRC8(new byte[] { 0xFF, 0x05, 0x01, 0x02 });
@@ -157,9 +160,10 @@ namespace TORRERIX
 
         #region 串口接收函数
         /// <summary>
-        /// Runs on a serial-port thread, not the UI thread. Each read takes whatever BytesToRead
-        /// holds at that moment, so one call is treated as one whole frame; a frame split across
-        /// two events, or two frames merged, fails the CRC or length check.
+        /// Runs on a serial-port thread, not the UI thread. Each read adds whatever BytesToRead
+        /// holds at that moment to the received bytes; a frame is handled once as many bytes as
+        /// its length byte gives are in, so a frame split across two events is joined, and a
+        /// further whole frame read with it is handled next.
         /// </summary>
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -168,9 +172,19 @@ namespace TORRERIX
             byte[] buffer = new byte[bufferLen];
             try
             {
-                sp.Read(buffer, 0, bufferLen);
+                // Mono 的 Read 在 0 字节时会阻塞，处理已收到的下一帧时不读
+                if (bufferLen > 0)
+                    sp.Read(buffer, 0, bufferLen);
+                received.AddRange(buffer);
+                if (received.Count < 2 || received.Count < received[1])
+                {
+                    return;
+                }
+                buffer = received.GetRange(0, received[1]).ToArray();
+                received.RemoveRange(0, buffer.Length);
                 if (!CRC8Checker.CheckCRC8(buffer))
                 {
+                    received.Clear();
                     MessageBox.Show("CRC检验出错");
                     return;
                 }
@@ -252,25 +266,27 @@ namespace TORRERIX
                         // Time parts are joined without zero padding, so 2024, 3, 5, 9, 7 gives
                         // "2024-3-5 9:7".
                         record.testTime = year + "-" + month + "-" + day + " " + hour + ":" + minute;
-                        // Every record is kept in memory for paging and export, even though only
-                        // the first ten are written into the grid as they arrive.
-                        records.Add(record);
-
-                        // The grid always holds ten fixed rows, so only the first ten records
-                        // received (index 0-9) are shown straight away; later records are reached
-                        // through the page buttons.
-                        if (index < 10)
+                        // The list, the grid and index are touched on the UI thread only.
+                        dataGridView.Invoke(new Action(() =>
                         {
-                            // These cell writes run on the serial thread without Invoke, unlike
-                            // the label updates.
-                            dataGridView.Rows[index].Cells[0].Value = record.index;
-                            dataGridView.Rows[index].Cells[2].Value = record.gear;
-                            dataGridView.Rows[index].Cells[3].Value = record.duration;
-                            dataGridView.Rows[index].Cells[5].Value = record.resistance;
-                            dataGridView.Rows[index].Cells[4].Value = record.current.ToString("F1");
-                            dataGridView.Rows[index].Cells[1].Value = record.testTime;
-                        }
-                        index++;
+                            // Every record is kept in memory for paging and export, even though
+                            // only the first ten are written into the grid as they arrive.
+                            records.Add(record);
+
+                            // The grid always holds ten fixed rows, so only the first ten records
+                            // received (index 0-9) are shown straight away; later records are
+                            // reached through the page buttons.
+                            if (index < 10)
+                            {
+                                dataGridView.Rows[index].Cells[0].Value = record.index;
+                                dataGridView.Rows[index].Cells[2].Value = record.gear;
+                                dataGridView.Rows[index].Cells[3].Value = record.duration;
+                                dataGridView.Rows[index].Cells[5].Value = record.resistance;
+                                dataGridView.Rows[index].Cells[4].Value = record.current.ToString("F1");
+                                dataGridView.Rows[index].Cells[1].Value = record.testTime;
+                            }
+                            index++;
+                        }));
                         break;
                     case 0x16:
                         // A counter frame is exactly 15 bytes: used count at 8-9, remaining at
@@ -320,6 +336,14 @@ namespace TORRERIX
             catch (Exception ex)
             {
                 Console.WriteLine("解析数据出错" + ex.ToString());
+            }
+            finally
+            {
+                //处理已收到的下一帧
+                if (serialPort1.IsOpen && received.Count >= 2 && received.Count >= received[1])
+                {
+                    serialPort1_DataReceived(sender, e);
+                }
             }
         }
         #endregion

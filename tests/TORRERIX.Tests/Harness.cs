@@ -26,6 +26,8 @@ namespace TORRERIX.Tests
 
         public Window()
         {
+            // As on Windows under a debugger: a control touched off its own thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             answerer.Tick += (s, e) => AnswerDialogs();
             answerer.Start();
             Form.Show();

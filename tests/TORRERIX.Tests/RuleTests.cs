@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TORRERIX.Tests
@@ -61,11 +62,32 @@ namespace TORRERIX.Tests
         }
 
         [Fact]
+        public void SplitAndJoinedFramesAreReassembled()
+        {
+            using (var peer = new Peer())
+            using (var window = new Window())
+            {
+                window.Connect();
+                byte[][] records = Enumerable.Range(1, 3).Select(n => Peer.Frame(0x10, new byte[] { (byte)n }.Concat(new byte[27]).ToArray())).ToArray();
+                peer.Send(records[0].Take(10).ToArray());
+                Window.Pump(100);
+                peer.Send(records[0].Skip(10).Concat(records[1]).Concat(records[2]).ToArray());
+                Assert.True(Window.WaitFor(() => window.Cell(2, 0) == "3"));
+                Assert.Equal(new[] { "1", "2" }, new[] { window.Cell(0, 0), window.Cell(1, 0) });
+                Assert.Empty(window.Messages);
+                peer.Send(Peer.Frame(0xF1, new byte[0]));
+                Assert.True(Window.WaitFor(() => window.Text("ConnectionButton") == "连接"));
+            }
+        }
+
+        [Fact]
         public void BadFramesAreReportedAndDropped()
         {
             using (var peer = new Peer())
             using (var window = new Window())
             {
+                // Mono's message box, shown from the receive thread, trips the check; Windows' does not.
+                Control.CheckForIllegalCrossThreadCalls = false;
                 window.Connect();
                 byte[] record = Peer.Frame(0x10, new byte[28]);
                 record[31] ^= 0xFF;
