@@ -395,8 +395,9 @@ namespace TORRERIX
                     case DBT_DEVICEREMOVECOMPLETE://移除设备
                         if (!"-1".Equals(serialPort1.PortName))
                         {
-                            if (!serialPort1.IsOpen)
+                            if (serialPort1.IsOpen)
                             {
+                                ConnectionButton.Text = "连接";
                                 ClosePort();
                             }
                         }

@@ -125,8 +125,15 @@ namespace TORRERIX.Tests
             }
         }
 
+        static void DeviceChange(Window window, int change)
+        {
+            object[] arguments = { Message.Create(window.Form.Handle, 0x0219, (System.IntPtr)change, System.IntPtr.Zero) };
+            typeof(Form).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(window.Form, arguments);
+        }
+
         [Fact]
-        public void DeviceArrivalRebuildsThePortList()
+        public void DeviceArrivalRebuildsThePortListAndRemovalClosesThePort()
         {
             File.Delete(Window.Link);
             using (var window = new Window())
@@ -135,10 +142,13 @@ namespace TORRERIX.Tests
                 Assert.DoesNotContain(Window.Link, ports.Items.Cast<string>());
                 using (new Device(Twelve))
                 {
-                    object[] arguments = { Message.Create(window.Form.Handle, 0x0219, (System.IntPtr)0x8000, System.IntPtr.Zero) };
-                    typeof(Form).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(window.Form, arguments);
+                    DeviceChange(window, 0x8000);
                     Assert.Contains(Window.Link, ports.Items.Cast<string>());
+                    window.ConnectAndLoad();
+                    DeviceChange(window, 0x8004);
+                    Assert.Equal("连接", window.Text("ConnectionButton"));
+                    window.Click("ExportData");
+                    Assert.True(window.Said("请先连接！"));
                 }
             }
         }
