@@ -430,8 +430,8 @@ namespace TORRERIX
                 MessageBox.Show("请先连接！");
                 return;
             }
-            // The grid is blanked before the clear command goes out, so stale rows disappear even
-            // if the device never answers.
+            // The grid and the stored records are cleared before the clear command goes out, so
+            // stale rows disappear even if the device never answers.
             for (int i = 0; i < 10; i++)
             {
                 dataGridView.Rows[i].Cells[0].Value = 0;
@@ -441,6 +441,8 @@ namespace TORRERIX
                 dataGridView.Rows[i].Cells[4].Value = 0;
                 dataGridView.Rows[i].Cells[1].Value = 0;
             }
+            index = 0;
+            records.Clear();
             // Command 0x11 with arguments 0xDE, 0x00 is the memory-clear request.
             byte cc = CRC8Checker.getCRC8(new byte[] { 0xFF, 0x06, 0x11, 0xDE, 0x00 });
             byte[] sendBuffer = { 0xFF, 0x06, 0x11, 0xDE, 0x00, cc };

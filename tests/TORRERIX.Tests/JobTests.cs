@@ -92,6 +92,8 @@ namespace TORRERIX.Tests
                 window.Click("ClearButton");
                 Assert.Equal(new[] { "0", "0", "0", "0", "0", "0" }, window.Row(0));
                 Assert.True(Window.WaitFor(() => window.Text("UsedValueLabel") == "0" && window.Text("LeftValueLabel") == "1000"));
+                window.Click("LastButton");
+                Assert.Equal(new[] { "0", "0", "0", "0", "0", "0" }, window.Row(0));
             }
         }
 
