@@ -651,11 +651,11 @@ namespace TORRERIX
                 {
                     sw.Close();
                     myStream.Close();
-                    DialogResult dr = MessageBox.Show("导出成功，是否立即打开？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
-                    if (dr == DialogResult.Yes)
-                    {
-                        System.Diagnostics.Process.Start(localPath);
-                    }
+                }
+                DialogResult dr = MessageBox.Show("导出成功，是否立即打开？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                if (dr == DialogResult.Yes)
+                {
+                    System.Diagnostics.Process.Start(localPath);
                 }
 
                 #endregion
@@ -670,7 +670,7 @@ namespace TORRERIX
         {
             SaveFileDialog savedialog = new SaveFileDialog();
             savedialog.Title = "导出数据";
-            savedialog.Filter = "Microsoft Office Excel 工作簿(*.xls)|*.xls|Microsoft Office Excel 工作簿(*.xlsx)|*.xlsx";
+            savedialog.Filter = "Microsoft Office Excel 工作簿(*.xlsx)|*.xlsx";
             savedialog.FilterIndex = 1;
             savedialog.AddExtension = true;
             savedialog.RestoreDirectory = true;
@@ -684,12 +684,12 @@ namespace TORRERIX
                 FileName = localPath;
                 System.IO.FileInfo file = new System.IO.FileInfo(FileName);
 
-                using (ExcelPackage package = new ExcelPackage(file))
+                using (ExcelPackage package = new ExcelPackage())
                 {
                     try
                     {
-                        // Adding "Sheet1" throws if the chosen file already has a sheet with that
-                        // name; the catch then reports the failure.
+                        // A new workbook replaces the chosen file, so saving over an earlier export
+                        // works.
                         ExcelWorksheet worksheet = package.Workbook.Worksheets.Add("Sheet1");
                         worksheet.Cells[1, 1].Value = "ID";
                         worksheet.Cells[1, 2].Value = "TestTime";
@@ -709,7 +709,7 @@ namespace TORRERIX
                         // Dimension is null on an empty sheet, but the header row keeps it filled
                         // here.
                         worksheet.Cells[worksheet.Dimension.Address].AutoFitColumns(); //自动列宽
-                        package.Save();
+                        package.SaveAs(file);
                     }
                     catch (Exception)
                     {

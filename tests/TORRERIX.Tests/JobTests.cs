@@ -65,11 +65,13 @@ namespace TORRERIX.Tests
             using (var window = new Window())
             {
                 window.ConnectAndLoad();
-                window.SavePath = Path.Combine(folder, "records.xlsx");
+                window.SavePath = Path.Combine(folder, "records");
                 window.Click("ExportData");
                 Assert.True(window.Said("导出成功，是否立即打开？"));
             }
-            using (var package = new ExcelPackage(new FileInfo(Directory.GetFiles(folder).Single())))
+            string saved = Directory.GetFiles(folder).Single();
+            Assert.Equal("records.xlsx", Path.GetFileName(saved));
+            using (var package = new ExcelPackage(new FileInfo(saved)))
             {
                 var sheet = package.Workbook.Worksheets["Sheet1"];
                 Assert.Equal(new object[] { "ID", "TestTime", "Gear(A)", "Duration(S)", "CurrentValue(A)", "ResistanceValue" },
