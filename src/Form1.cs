@@ -14,6 +14,8 @@ namespace TORRERIX
         private List<RecordData> records = new List<RecordData>();
         // 已收到、还未处理的字节
         private List<byte> received = new List<byte>();
+        // 已收到的字节里有没有一整帧（第二个字节是帧长）
+        private bool FrameReceived => received.Count >= 2 && received.Count >= received[1];
         public int index = 0;
         private const int WM_DEVICECHANGE = 0x0219; // 设备改变
         private const int DBT_DEVICEARRIVAL = 0x8000; // 插入设备
@@ -176,7 +178,7 @@ namespace TORRERIX
                 if (bufferLen > 0)
                     sp.Read(buffer, 0, bufferLen);
                 received.AddRange(buffer);
-                if (received.Count < 2 || received.Count < received[1])
+                if (!FrameReceived)
                 {
                     return;
                 }
@@ -340,7 +342,7 @@ namespace TORRERIX
             finally
             {
                 //处理已收到的下一帧
-                if (serialPort1.IsOpen && received.Count >= 2 && received.Count >= received[1])
+                if (serialPort1.IsOpen && FrameReceived)
                 {
                     serialPort1_DataReceived(sender, e);
                 }
