@@ -23,21 +23,21 @@ namespace TORRERIX.Tests
         [Fact]
         public void TwoByteFieldsKeepTheirByteOrder()
         {
-            Assert.Equal(300, DataConverslonUtil.bytesToHexAndToDecimal(0x01, 0x2C));
+            Assert.Equal(300, DataConversionUtil.bytesToHexAndToDecimal(0x01, 0x2C));
             byte[] bytes = { 0x00, 0x01, 0x2C };
-            Assert.Equal(300, DataConverslonUtil.BytesToUInt16BigEndian(bytes, 1));
-            Assert.Equal(0x2C01, DataConverslonUtil.BytesToUInt16LittleEndian(bytes, 1));
-            Assert.Throws<ArgumentOutOfRangeException>(() => DataConverslonUtil.BytesToUInt16BigEndian(bytes, 2));
-            Assert.Throws<ArgumentOutOfRangeException>(() => DataConverslonUtil.BytesToUInt16LittleEndian(bytes, -1));
-            Assert.Throws<ArgumentNullException>(() => DataConverslonUtil.BytesToUInt16LittleEndian(null));
+            Assert.Equal(300, DataConversionUtil.BytesToUInt16BigEndian(bytes, 1));
+            Assert.Equal(0x2C01, DataConversionUtil.BytesToUInt16LittleEndian(bytes, 1));
+            Assert.Throws<ArgumentOutOfRangeException>(() => DataConversionUtil.BytesToUInt16BigEndian(bytes, 2));
+            Assert.Throws<ArgumentOutOfRangeException>(() => DataConversionUtil.BytesToUInt16LittleEndian(bytes, -1));
+            Assert.Throws<ArgumentNullException>(() => DataConversionUtil.BytesToUInt16LittleEndian(null));
         }
 
         [Fact]
         public void FloatsRoundMidpointsAwayFromZero()
         {
-            Assert.Equal(2.3f, DataConverslonUtil.byteToFloatOne(BitConverter.GetBytes(2.25f)));
-            Assert.Equal(-2.3f, DataConverslonUtil.byteToFloatOne(BitConverter.GetBytes(-2.25f)));
-            Assert.Equal(0.063f, DataConverslonUtil.byteToFloatThree(BitConverter.GetBytes(0.0625f)));
+            Assert.Equal(2.3f, DataConversionUtil.byteToFloatOne(BitConverter.GetBytes(2.25f)));
+            Assert.Equal(-2.3f, DataConversionUtil.byteToFloatOne(BitConverter.GetBytes(-2.25f)));
+            Assert.Equal(0.063f, DataConversionUtil.byteToFloatThree(BitConverter.GetBytes(0.0625f)));
         }
 
         static byte[] Counters(int used) =>

@@ -2,7 +2,7 @@ using System;
 
 namespace TORRERIX
 {
-    internal static class DataConverslonUtil
+    internal static class DataConversionUtil
     {
 
         /// <summary>
