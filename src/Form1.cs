@@ -48,7 +48,7 @@ namespace TORRERIX
         {
             // HavePort decides whether Connect will try at all; it is set again on every device
             // change.
-            HavePort = IsPortOpen();
+            HavePort = PortExists();
             getAllPort();
         }
 
@@ -56,7 +56,7 @@ namespace TORRERIX
         /// <summary>
         /// 判断串口是否存在 
         /// </summary>
-        private bool IsPortOpen()
+        private bool PortExists()
         {
             comports.Items.Clear();
             comports.Text = string.Empty;
@@ -206,7 +206,7 @@ namespace TORRERIX
                             ConnectionButton.Text = "断开";
                         }
                         //请求设备信息
-                        sendDecData();
+                        sendReadDeviceInfo();
                         break;
                     case 0xf1:
                         if (ConnectionButton.InvokeRequired)
@@ -358,7 +358,7 @@ namespace TORRERIX
             serialPort1.Write(sendBuffer, 0, sendBuffer.Length);
         }
 
-        private void sendDecData()
+        private void sendReadDeviceInfo()
         {
             byte cc = CRC8Checker.getCRC8(new byte[] { 0xFF, 0x06, 0x16, 0x55, 0xAA });
             byte[] sendBuffer = { 0xFF, 0x06, 0x16, 0x55, 0xAA, cc };
@@ -391,7 +391,7 @@ namespace TORRERIX
                     case DBT_DEVICEARRIVAL: //设备插入
                         if (!serialPort1.IsOpen)
                         {
-                            HavePort = IsPortOpen();
+                            HavePort = PortExists();
                         }
                         break;
                     case DBT_DEVICEREMOVECOMPLETE://移除设备
@@ -409,7 +409,7 @@ namespace TORRERIX
                 }
                 // Any device change rebuilds the port list and resets HavePort, connected or not,
                 // and clears the combo box text each time.
-                HavePort = IsPortOpen();
+                HavePort = PortExists();
             }
         }
         #endregion
@@ -454,7 +454,7 @@ namespace TORRERIX
             timer.Interval = 1000;
             timer.Tick += (s, ex) =>
             {
-                sendDecData();
+                sendReadDeviceInfo();
                 timer.Stop();
             };
             timer.Start();
@@ -751,7 +751,7 @@ namespace TORRERIX
                 //清空存储数据
                 records.Clear();
                 //请求数据
-                sendDecData();
+                sendReadDeviceInfo();
             }
         }
         private void ClearDataGridView()
