@@ -26,7 +26,7 @@ namespace TORRERIX
         {
             // Rounding runs in double so a midpoint moves away from zero, e.g. 1.2345 becomes
             // 1.235, not banker's 1.234.
-            return (float)Math.Round((double)BitConverter.ToSingle(data, 0), 3, MidpointRounding.AwayFromZero);
+            return (float)Math.Round(BitConverter.ToSingle(data, 0), 3, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace TORRERIX
         {
             // Same rounding to one decimal, e.g. 2.25 becomes 2.3; the float result may still show
             // tiny binary error.
-            return (float)Math.Round((double)BitConverter.ToSingle(data, 0), 1, MidpointRounding.AwayFromZero);
+            return (float)Math.Round(BitConverter.ToSingle(data, 0), 1, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>

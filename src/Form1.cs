@@ -122,7 +122,7 @@ namespace TORRERIX
                 // SelectedItem is null when the box is empty, so ToString would throw before the
                 // name check below.
                 serialPort1.PortName = this.comports.SelectedItem.ToString();
-                if (serialPort1.PortName == null || (serialPort1.PortName).Length <= 0)
+                if (serialPort1.PortName == null || serialPort1.PortName.Length <= 0)
                 {
                     MessageBox.Show("未选择串口.", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
@@ -312,14 +312,14 @@ namespace TORRERIX
                             int used = DataConversionUtil.bytesToHexAndToDecimal(buffer[9], buffer[8]);
                             if (used < 10)
                             {
-                                nowPageValue.Invoke(new Action(() => nowPageValue.Text = 1.ToString() + "/" + 1.ToString()));
+                                nowPageValue.Invoke(new Action(() => nowPageValue.Text = "1/1"));
                             }
                             else
                             {
                                 int pageNo = used / 10;
                                 if (used % 10 > 0)
                                     pageNo = pageNo + 1;
-                                nowPageValue.Invoke(new Action(() => nowPageValue.Text = 1.ToString() + "/" + pageNo.ToString()));
+                                nowPageValue.Invoke(new Action(() => nowPageValue.Text = "1/" + pageNo));
                             }
                         }
                         else
@@ -502,7 +502,7 @@ namespace TORRERIX
                 setRecordData(1);
                 //记录当前页数改变
                 string[] str = nowPageValue.Text.Split('/');
-                nowPageValue.Text = 1.ToString() + "/" + str[1];
+                nowPageValue.Text = "1/" + str[1];
             }
         }
 
@@ -597,7 +597,7 @@ namespace TORRERIX
 
             if (savedialog.ShowDialog() == DialogResult.OK)
             {
-                string localPath = savedialog.FileName.ToString(); //获得文件路径 
+                string localPath = savedialog.FileName; //获得文件路径 
                 #region 写到表格中
                 FileName = localPath;
                 int rowForInsert = 0;
@@ -680,7 +680,7 @@ namespace TORRERIX
 
             if (savedialog.ShowDialog() == DialogResult.OK)
             {
-                string localPath = savedialog.FileName.ToString(); //获得文件路径 
+                string localPath = savedialog.FileName; //获得文件路径 
 
                 #region 写到表格中
                 FileName = localPath;
