@@ -599,10 +599,7 @@ namespace TORRERIX
             {
                 string localPath = savedialog.FileName; //获得文件路径 
                 #region 写到表格中
-                FileName = localPath;
-                int rowForInsert = 0;
-                System.IO.Stream myStream;
-                myStream = savedialog.OpenFile();
+                System.IO.Stream myStream = savedialog.OpenFile();
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(myStream, System.Text.Encoding.GetEncoding("gb2312"));
                 string str = "";
                 try
@@ -624,7 +621,6 @@ namespace TORRERIX
                     //写数据
                     for (int j = 0; j < records.Count; j++)
                     {
-                        rowForInsert++;
                         string strline = "";
                         strline += records[j].index.ToString();
                         strline += ("	");
@@ -683,8 +679,7 @@ namespace TORRERIX
                 string localPath = savedialog.FileName; //获得文件路径 
 
                 #region 写到表格中
-                FileName = localPath;
-                System.IO.FileInfo file = new System.IO.FileInfo(FileName);
+                System.IO.FileInfo file = new System.IO.FileInfo(localPath);
 
                 using (ExcelPackage package = new ExcelPackage())
                 {
