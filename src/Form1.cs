@@ -511,14 +511,14 @@ namespace TORRERIX
             //请求数据
             int nowPage;
             string stringValue = nowPageValue.Text.Split('/')[0];
-            string totlePage = nowPageValue.Text.Split('/')[1];
+            string totalPageText = nowPageValue.Text.Split('/')[1];
             bool result = int.TryParse(stringValue, out nowPage);
             // Moves back only from page 2 or later.
             if (result && nowPage > 1 && records.Count > 0)
             {
                 setRecordData(nowPage - 1);
                 //记录当前页数改变
-                nowPageValue.Text = (nowPage - 1).ToString() + "/" + totlePage;
+                nowPageValue.Text = (nowPage - 1).ToString() + "/" + totalPageText;
             }
 
         }
@@ -529,16 +529,16 @@ namespace TORRERIX
             int nowPage;
             int total;
             string stringValue = nowPageValue.Text.Split('/')[0];
-            string totlePage = nowPageValue.Text.Split('/')[1];
+            string totalPageText = nowPageValue.Text.Split('/')[1];
             bool nowPageResult = int.TryParse(stringValue, out nowPage);
-            bool totalPageResult = int.TryParse(totlePage, out total);
+            bool totalPageResult = int.TryParse(totalPageText, out total);
             // Moves forward only while the current page is below the total the device reported,
             // which may exceed the records actually received.
             if (nowPageResult && totalPageResult && nowPage < total && records.Count > 0)
             {
                 setRecordData(nowPage + 1);
                 //记录当前页数改变
-                nowPageValue.Text = (nowPage + 1).ToString() + "/" + totlePage;
+                nowPageValue.Text = (nowPage + 1).ToString() + "/" + totalPageText;
             }
         }
 
@@ -546,14 +546,14 @@ namespace TORRERIX
         {
             //请求数据
             int totalPage;
-            string totlePage = nowPageValue.Text.Split('/')[1];
-            bool result = int.TryParse(totlePage, out totalPage);
+            string totalPageText = nowPageValue.Text.Split('/')[1];
+            bool result = int.TryParse(totalPageText, out totalPage);
             if (result && records.Count > 0)
             {
                 // Jumps to the page count taken from the device counters; if fewer records have
                 // arrived, that page is shown as zeros.
                 setRecordData(totalPage);
-                nowPageValue.Text = totlePage + "/" + totlePage;
+                nowPageValue.Text = totalPageText + "/" + totalPageText;
             }
         }
 
