@@ -57,7 +57,7 @@ namespace TORRERIX
         /// <param name="byte1">高位字节</param>
         /// <param name="byte2">低位字节</param>
         /// <returns></returns>
-        public static int bytesToHexAndToDecimal(byte byte1, byte byte2)
+        public static int bytesToDecimal(byte byte1, byte byte2)
         {
             // The first byte is the high one, e.g. 0x01,0x2C gives 300; the result spans 0 to
             // 65535.

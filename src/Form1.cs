@@ -232,9 +232,9 @@ namespace TORRERIX
                         RecordData record = new RecordData();
                         // Each two-byte field is passed high byte first, from the higher offset;
                         // record number, gear and duration sit at offsets 3-4, 5-6 and 7-8.
-                        record.index = DataConversionUtil.bytesToHexAndToDecimal(buffer[4], buffer[3]);
-                        record.gear = DataConversionUtil.bytesToHexAndToDecimal(buffer[6], buffer[5]);
-                        record.duration = DataConversionUtil.bytesToHexAndToDecimal(buffer[8], buffer[7]);
+                        record.index = DataConversionUtil.bytesToDecimal(buffer[4], buffer[3]);
+                        record.gear = DataConversionUtil.bytesToDecimal(buffer[6], buffer[5]);
+                        record.duration = DataConversionUtil.bytesToDecimal(buffer[8], buffer[7]);
 
                         // Bytes 9-10 select the resistance unit. 1 means microohms shown with one
                         // decimal, 2 means milliohms shown with three; any other value stores the
@@ -260,11 +260,11 @@ namespace TORRERIX
                         // bytes at offsets 15-18.
                         record.current = DataConversionUtil.byteToFloat(
                             new byte[] { buffer[11], buffer[12], buffer[13], buffer[14] });
-                        int year = DataConversionUtil.bytesToHexAndToDecimal(buffer[20], buffer[19]);
-                        int month = DataConversionUtil.bytesToHexAndToDecimal(buffer[22], buffer[21]);
-                        int day = DataConversionUtil.bytesToHexAndToDecimal(buffer[24], buffer[23]);
-                        int hour = DataConversionUtil.bytesToHexAndToDecimal(buffer[26], buffer[25]);
-                        int minute = DataConversionUtil.bytesToHexAndToDecimal(buffer[28], buffer[27]);
+                        int year = DataConversionUtil.bytesToDecimal(buffer[20], buffer[19]);
+                        int month = DataConversionUtil.bytesToDecimal(buffer[22], buffer[21]);
+                        int day = DataConversionUtil.bytesToDecimal(buffer[24], buffer[23]);
+                        int hour = DataConversionUtil.bytesToDecimal(buffer[26], buffer[25]);
+                        int minute = DataConversionUtil.bytesToDecimal(buffer[28], buffer[27]);
                         // Time parts are joined without zero padding, so 2024, 3, 5, 9, 7 gives
                         // "2024-3-5 9:7".
                         record.testTime = year + "-" + month + "-" + day + " " + hour + ":" + minute;
@@ -301,15 +301,15 @@ namespace TORRERIX
                         if (UsedValueLabel.InvokeRequired)
                         {
                             UsedValueLabel.Invoke(new Action(() => UsedValueLabel.Text =
-                                DataConversionUtil.bytesToHexAndToDecimal(buffer[9], buffer[8]).ToString()));
+                                DataConversionUtil.bytesToDecimal(buffer[9], buffer[8]).ToString()));
                             LeftValueLabel.Invoke(new Action(() => LeftValueLabel.Text =
-                                DataConversionUtil.bytesToHexAndToDecimal(buffer[11], buffer[10]).ToString()));
+                                DataConversionUtil.bytesToDecimal(buffer[11], buffer[10]).ToString()));
                             TotalValueLabel.Invoke(new Action(() => TotalValueLabel.Text =
-                                DataConversionUtil.bytesToHexAndToDecimal(buffer[13], buffer[12]).ToString()));
+                                DataConversionUtil.bytesToDecimal(buffer[13], buffer[12]).ToString()));
 
                             // The page count rounds up, with at least one page: 0-9 used gives
                             // 1/1, 25 gives 25/10 = 2 plus a remainder page, so "1/3".
-                            int used = DataConversionUtil.bytesToHexAndToDecimal(buffer[9], buffer[8]);
+                            int used = DataConversionUtil.bytesToDecimal(buffer[9], buffer[8]);
                             if (used < 10)
                             {
                                 nowPageValue.Invoke(new Action(() => nowPageValue.Text = "1/1"));
@@ -326,9 +326,9 @@ namespace TORRERIX
                         {
                             // When already on the UI thread, only the three counters are updated
                             // here; the page label is left as it was.
-                            UsedValueLabel.Text = DataConversionUtil.bytesToHexAndToDecimal(buffer[9], buffer[8]).ToString();
-                            LeftValueLabel.Text = DataConversionUtil.bytesToHexAndToDecimal(buffer[11], buffer[10]).ToString();
-                            TotalValueLabel.Text = DataConversionUtil.bytesToHexAndToDecimal(buffer[13], buffer[12]).ToString();
+                            UsedValueLabel.Text = DataConversionUtil.bytesToDecimal(buffer[9], buffer[8]).ToString();
+                            LeftValueLabel.Text = DataConversionUtil.bytesToDecimal(buffer[11], buffer[10]).ToString();
+                            TotalValueLabel.Text = DataConversionUtil.bytesToDecimal(buffer[13], buffer[12]).ToString();
                         }
                         //请求数据
                         sendReadTestData();

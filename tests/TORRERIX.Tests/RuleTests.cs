@@ -23,7 +23,7 @@ namespace TORRERIX.Tests
         [Fact]
         public void TwoByteFieldsKeepTheirByteOrder()
         {
-            Assert.Equal(300, DataConversionUtil.bytesToHexAndToDecimal(0x01, 0x2C));
+            Assert.Equal(300, DataConversionUtil.bytesToDecimal(0x01, 0x2C));
             byte[] bytes = { 0x00, 0x01, 0x2C };
             Assert.Equal(300, DataConversionUtil.BytesToUInt16BigEndian(bytes, 1));
             Assert.Equal(0x2C01, DataConversionUtil.BytesToUInt16LittleEndian(bytes, 1));
