@@ -434,15 +434,7 @@ namespace TORRERIX
             }
             // The grid and the stored records are cleared before the clear command goes out, so
             // stale rows disappear even if the device never answers.
-            for (int i = 0; i < 10; i++)
-            {
-                dataGridView.Rows[i].Cells[0].Value = 0;
-                dataGridView.Rows[i].Cells[2].Value = 0;
-                dataGridView.Rows[i].Cells[3].Value = 0;
-                dataGridView.Rows[i].Cells[5].Value = 0;
-                dataGridView.Rows[i].Cells[4].Value = 0;
-                dataGridView.Rows[i].Cells[1].Value = 0;
-            }
+            ClearDataGridView();
             index = 0;
             records.Clear();
             // Command 0x11 with arguments 0xDE, 0x00 is the memory-clear request.
